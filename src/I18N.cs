@@ -45,9 +45,9 @@ namespace monitor
 
                 while ((line = sr.ReadLine()) != null)
                 {
-                    // Only \n, \r and \t are unescaped; other backslash sequences keep their
+                    // Only \n, \r, \t and \" are unescaped; other backslash sequences keep their
                     // backslash.
-                    line = line.Trim().Replace("\\n", "\n").Replace("\\r", "\r").Replace("\\t", "\t");
+                    line = line.Trim().Replace("\\n", "\n").Replace("\\r", "\r").Replace("\\t", "\t").Replace("\\\"", "\"");
                     switch (state)
                     {
                         case 0: if (line.StartsWith("msgid \""))

@@ -262,7 +262,7 @@ namespace monitor
 					requestDoc.SelectSingleNode("//ServicesRequest/Requests").AppendChild(requestService);
 				}
 				MemoryStream request = XmlRequestValidateAndToMemoryStream(requestDoc);
-				udpClient.Send(request.GetBuffer(), requestIdString);
+				udpClient.Send(request.ToArray(), requestIdString);
 			} catch(Exception) {
 			}
 		}
@@ -336,7 +336,7 @@ namespace monitor
 								requestService.Attributes.Append(requestServiceAttr);
 								requestDoc.SelectSingleNode("//ServicesRequest/Requests").AppendChild(requestService);
 								MemoryStream request = XmlRequestValidateAndToMemoryStream(requestDoc);
-								udpClient.Send(request.GetBuffer(), requestIdString);
+								udpClient.Send(request.ToArray(), requestIdString);
 								Thread.Sleep(7000);
 								Search();
 							}

@@ -1,0 +1,9 @@
+using System;
+
+namespace monitor
+{
+    public interface IMyClientCallback : LCN.RPC.IClientCallback
+    {
+        void NewMessage(DateTime timeStamp, int desc, string text);
+    }
+}
