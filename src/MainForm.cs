@@ -509,12 +509,13 @@ namespace monitor
 		
 
 		private void Connect() {
+		    MyClient newClient = null;
 		    try {
 			    // Closes any existing session first, so at most one client, message thread and
 			    // poller are active.
 			    this.Disconnect();
 			
-			    MyClient newClient = new MyClient( this.textBoxServerAddress.Text, Int32.Parse( this.textBoxServerPort.Text ), this );
+			    newClient = new MyClient( this.textBoxServerAddress.Text, Int32.Parse( this.textBoxServerPort.Text ), this );
 			    if( !newClient.Connect( 10000 ) ) {
 				    throw new Exception( I18N._( "Cannot connect PCHK configuration.", ApplicationCultureInfo ) );
 			    }
@@ -668,6 +669,8 @@ namespace monitor
 			        Color.Red, 
 			        e.Message );
 			    this.Disconnect();
+			    if( newClient != null && newClient != this.myClient )
+				    newClient.Disconnect();
 	        }
 		}
 

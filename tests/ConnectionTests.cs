@@ -98,9 +98,9 @@ namespace tests
                     Assert.True(WaitForLog(form, "Settings changed by"));
 
                     RichTextBox log = Get<RichTextBox>(form, "richTextBoxMessages");
-                    log.Select(log.Text.IndexOf("Host client"), 4);
+                    log.Select(log.Text.IndexOf("Host client") + 5, 4);
                     Assert.Equal(Color.Green, log.SelectionColor);
-                    log.Select(log.Text.IndexOf("Settings changed by"), 4);
+                    log.Select(log.Text.IndexOf("Settings changed by") + 5, 4);
                     Assert.Equal(Color.Blue, log.SelectionColor);
                     form.Close();
                 }

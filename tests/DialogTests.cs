@@ -2,6 +2,7 @@ using LCN.RPC;
 using monitor;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -62,6 +63,9 @@ namespace tests
 
                     ConnectFresh(form, 4227);
                     Assert.True(IsConnected(form));
+                    using (new TcpClient("127.0.0.1", 4114))
+                        Assert.True(WaitForLog(form, "Connected to host: 1"));
+                    Assert.Single(Regex.Matches(Log(form), "Host client .* connected"));
                     Dialogs dialogs = new Dialogs(
                         config =>
                         {
@@ -151,6 +155,7 @@ namespace tests
                         MainForm form = Show();
                         ConnectFresh(form, 4230);
                         Assert.True(Get<Button>(form, "buttonUpdateFirmware").Visible);
+                        Get<OpenFileDialog>(form, "openFileDialogUpdateFirmware").InitialDirectory = Path.GetDirectoryName(file);
                         Dialogs dialogs = new Dialogs(
                             open =>
                             {
