@@ -354,9 +354,9 @@ namespace monitor
             // 
             // buttonAddUpgradeKey
             // 
-            this.buttonAddUpgradeKey.Location = new System.Drawing.Point(130, 94);
+            this.buttonAddUpgradeKey.Location = new System.Drawing.Point(60, 94);
             this.buttonAddUpgradeKey.Name = "buttonAddUpgradeKey";
-            this.buttonAddUpgradeKey.Size = new System.Drawing.Size(110, 23);
+            this.buttonAddUpgradeKey.Size = new System.Drawing.Size(180, 23);
             this.buttonAddUpgradeKey.TabIndex = 6;
             this.buttonAddUpgradeKey.Text = "Add upgrade key...";
             this.buttonAddUpgradeKey.UseVisualStyleBackColor = true;

@@ -31,6 +31,10 @@ namespace tests
                     Assert.Equal("Mit PCHK-Dienst verbinden", Get<Button>(form, "buttonConnect").Text);
                     Assert.Equal("  Meldungen  ", Get<TabPage>(form, "tabPage1").Text);
                     Assert.Equal("de", Rpc(4233, "lcnpchk.getSettings").GetAsStruct()["settings"].GetAsStruct()["language"].GetAsString());
+                    Dialogs settings = new Dialogs(Dialogs.Cancel);
+                    using (settings)
+                        Click(form, "buttonSettings_Click");
+                    Assert.Contains("Benutzername:", settings.Said);
                     Click(form, "buttonUpdateService_Click");
                     Assert.Contains("PCHK-Dienst läuft nicht.", Log(form));
                     form.Close();
@@ -73,6 +77,7 @@ namespace tests
                 form.Close();
             });
             Assert.Equal(Path.Combine("locale", "de", "lcnpchk.chm"), File.ReadAllText(opened).Trim());
+            Assert.True(File.Exists(File.ReadAllText(opened).Trim()));
         }
     }
 }
