@@ -76,8 +76,9 @@ namespace tests
                 Assert.True(Pump(() => File.Exists(opened) && File.ReadAllText(opened).Length > 0));
                 form.Close();
             });
-            Assert.Equal(Path.Combine("locale", "de", "lcnpchk.chm"), File.ReadAllText(opened).Trim());
-            Assert.True(File.Exists(File.ReadAllText(opened).Trim()));
+            string asked = File.ReadAllText(opened).Trim();
+            Assert.Equal(Path.Combine("locale", "de", "lcnpchk.chm"), asked);
+            Assert.True(File.Exists(asked));
         }
     }
 }
