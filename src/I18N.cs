@@ -19,8 +19,6 @@ namespace monitor
         {
             get
             {
-                // The directory scan runs outside any try, so a missing "locale" directory makes
-                // this first access throw.
                 if (instance == null)
                     instance = new I18N();
                 return instance;
@@ -115,6 +113,8 @@ namespace monitor
 
         private I18N()
         {
+            if (!Directory.Exists("locale"))
+                return;
             // Expects paths of the form locale/<culture>/LC_MESSAGES/lcnpchkmonitor.po.
             foreach (string poFilename in Directory.GetFiles("locale", "lcnpchkmonitor.po", SearchOption.AllDirectories))
             {

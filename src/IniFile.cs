@@ -22,39 +22,40 @@ namespace monitor
         public static IniFile Load(string configFile)
         {
             IniFile iniFile = new IniFile(configFile);
-            StreamReader reader = new StreamReader(configFile);
-            // This initial name is never added as a section, so a key line before the first header
-            // throws KeyNotFoundException.
-            string section = "";
-            string line = string.Empty;
-
-            while (line != null)
+            using (StreamReader reader = new StreamReader(configFile))
             {
-                line = reader.ReadLine();
-                if (line == null) break;
-                line = line.Trim();
+                // This initial name is never added as a section, so a key line before the first
+                // header throws KeyNotFoundException.
+                string section = "";
+                string line = string.Empty;
 
-                if (line.StartsWith("[") && line.EndsWith("]"))
+                while (line != null)
                 {
-                    section = line.Substring(1, line.Length - 2);
-                    // A repeated section header makes Add throw ArgumentException.
-                    iniFile.iniFileDictionary.Add(section, new Dictionary<string,string>());
-                } else
-                {
-                    // Splits at the first '='. Only the whole line is trimmed, so "a = b=c" gives
-                    // key "a " and value " b=c". Lines without '=' are skipped.
-                    int p = line.IndexOf("=");
-                    if (p != -1)
+                    line = reader.ReadLine();
+                    if (line == null) break;
+                    line = line.Trim();
+
+                    if (line.StartsWith("[") && line.EndsWith("]"))
                     {
-                        string key = line.Substring(0, p);
-                        string value = line.Substring(p + 1, line.Length - p - 1);
-                        // For a repeated key, the last value wins.
-                        iniFile.iniFileDictionary[section][key] = value;
+                        section = line.Substring(1, line.Length - 2);
+                        // A repeated section header makes Add throw ArgumentException.
+                        iniFile.iniFileDictionary.Add(section, new Dictionary<string,string>());
+                    } else
+                    {
+                        // Splits at the first '=' and trims key and value, so "a = b=c" gives
+                        // key "a" and value "b=c". Lines without '=' are skipped.
+                        int p = line.IndexOf("=");
+                        if (p != -1)
+                        {
+                            string key = line.Substring(0, p).Trim();
+                            string value = line.Substring(p + 1, line.Length - p - 1).Trim();
+                            // For a repeated key, the last value wins.
+                            iniFile.iniFileDictionary[section][key] = value;
+                        }
                     }
                 }
             }
 
-            reader.Close();
             return iniFile;
         }
 

@@ -217,7 +217,7 @@ namespace monitor
 			// A null resolver stops the document from fetching external resources while loading.
 			doc.XmlResolver = null;
 			doc.Load( path );
-			doc.Schemas.Add( null, new XmlTextReader( "Data" + Path.DirectorySeparatorChar + "lcnpchkmonitorconfig.xsd" ) );
+			doc.Schemas.Add( null, "Data" + Path.DirectorySeparatorChar + "lcnpchkmonitorconfig.xsd" );
 			ValidationEventHandler eventHandler = new ValidationEventHandler( this.ValidationEventHandler );
 			// Schema problems are only reported through ValidationEventHandler. They do not throw,
 			// so an invalid file is still read below.
@@ -345,7 +345,7 @@ namespace monitor
 				rootNode.AppendChild( connectionElement );
 				
 				// Validate the config file.
-				doc.Schemas.Add( null, new XmlTextReader( "Data" + Path.DirectorySeparatorChar + "lcnpchkmonitorconfig.xsd" ) );
+				doc.Schemas.Add( null, "Data" + Path.DirectorySeparatorChar + "lcnpchkmonitorconfig.xsd" );
 				ValidationEventHandler eventHandler = new ValidationEventHandler( this.ValidationEventHandler );
 				// Validation problems are reported but do not stop the save.
 				doc.Validate( eventHandler );
@@ -443,11 +443,12 @@ namespace monitor
 		private void InitLanguages( CultureInfo currCultureInfo) {
 			// Iterate all translations (directories). They all have a
 			// language.bmp and a language.ini file inside.
-			String[] translDirs = Directory.GetDirectories( "locale" );
+			String[] translDirs = Directory.Exists( "locale" ) ? Directory.GetDirectories( "locale" ) : new String[ 0 ];
 			
 			foreach( String transdir in translDirs ) {
+				Image img = null;
 				try {
-					Image img = Image.FromFile( transdir + Path.DirectorySeparatorChar + "language.bmp" );
+					img = Image.FromFile( transdir + Path.DirectorySeparatorChar + "language.bmp" );
 					
 					String filename = transdir + Path.DirectorySeparatorChar + "language.ini";
 					IniFile cfgFile = IniFile.Load( filename );
@@ -471,6 +472,8 @@ namespace monitor
 						MainForm.ApplicationLanguagePath = transdir;
 					}
 				} catch ( Exception ) {
+					if( img != null )
+						img.Dispose();
 				}
 			}
 			
@@ -1257,9 +1260,10 @@ namespace monitor
 				this.UpdateStatistics( values );
 			} catch ( Exception ) {
 			}
-			// Re-arm after every poll, failed or not. The interval is measured from the end of the
-			// previous poll, not from its start.
-			this.statisticsPoller.Start();
+			// Re-arm after every poll while connected, failed or not. The interval is measured from
+			// the end of the previous poll, not from its start.
+			if( this.myClient != null )
+				this.statisticsPoller.Start();
 		}
 
 
@@ -1552,7 +1556,13 @@ namespace monitor
             } catch( Exception ) {
             }
 
-            SearchPchksForm form = new SearchPchksForm( this, port );
+            SearchPchksForm form;
+            try {
+                form = new SearchPchksForm( this, port );
+            } catch( Exception ex ) {
+                MessageBox.Show( this, I18N._("Error:", ApplicationCultureInfo) + " " + ex.Message, this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Hand );
+                return;
+            }
             DialogResult result = form.ShowDialog( this );
             if( result == DialogResult.OK )
             {
@@ -1568,31 +1578,39 @@ namespace monitor
 			{
                 if( MessageBox.Show( this, string.Format( I18N._("Do you really want to replace the existing firmware\n\"{0}\"\nwith file\n\"{1}\"?", ApplicationCultureInfo), this.pchkSettings.ServerString, Path.GetFileName( this.openFileDialogUpdateFirmware.FileName ) ), this.GetAppMonitorName(), MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.Yes )
                 {
-					Byte[] binFile = File.ReadAllBytes( this.openFileDialogUpdateFirmware.FileName );
+					try {
+						Byte[] binFile = File.ReadAllBytes( this.openFileDialogUpdateFirmware.FileName );
 
-                    if( this.LoginIntoPchk() ) {
-                        MethodResponse resp;
+                        if( this.LoginIntoPchk() ) {
+                            MethodResponse resp;
 
-                        lock( this.myClient ) {
-							if( !this.myClient.SendCall(new Call("lcnpchk.updateFirmware", ( new ValuesCreator() |
-								(LCN.RPC.Value)this.pchkSettings.User | (LCN.RPC.Value)binFile ).Get()), out resp) )
-								throw new Exception( string.Format( I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo) ) );
+                            lock( this.myClient ) {
+								if( !this.myClient.SendCall(new Call("lcnpchk.updateFirmware", ( new ValuesCreator() |
+									(LCN.RPC.Value)this.pchkSettings.User | (LCN.RPC.Value)binFile ).Get()), out resp) )
+									throw new Exception( string.Format( I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo) ) );
 							
-							if( resp.IsException() )
-								throw new Exception( string.Format( I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._( resp.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo ) ) );
+								if( resp.IsException() )
+									throw new Exception( string.Format( I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._( resp.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo ) ) );
 							
-							// true means the device restarts by itself, so the session is dropped
-							// and the user must reconnect.
-							if( resp.GetReturnValue().GetAsBool() )
-							{
-								this.Disconnect();
+								// true means the device restarts by itself, so the session is dropped
+								// and the user must reconnect.
+								if( resp.GetReturnValue().GetAsBool() )
+								{
+									this.Disconnect();
 
-                                MessageBox.Show(this, I18N._("Firmware was replaced. The device will now restart.\nPlease wait and then reconnect.", ApplicationCultureInfo), this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show(this, I18N._("Firmware was replaced. The device will now restart.\nPlease wait and then reconnect.", ApplicationCultureInfo), this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+								}
+								else
+									MessageBox.Show( this, I18N._("Firmware was replaced. You have to restart the device manually.", ApplicationCultureInfo), this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 							}
-							else
-								MessageBox.Show( this, I18N._("Firmware was replaced. You have to restart the device manually.", ApplicationCultureInfo), this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
-						}
-                    }
+                        }
+					} catch( Exception ex ) {
+						this.AddMessage( 
+							I18N._("[PCHK]", ApplicationCultureInfo), 
+							Color.Red, 
+							ex.Message );
+						MessageBox.Show( this, I18N._("Error:", ApplicationCultureInfo) + " " + ex.Message, this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Hand );
+					}
 				}
 			}
 		}

@@ -263,7 +263,9 @@ namespace monitor
 				}
 				MemoryStream request = XmlRequestValidateAndToMemoryStream(requestDoc);
 				udpClient.Send(request.ToArray(), requestIdString);
-			} catch(Exception) {
+			} catch(Exception ex) {
+				MessageBox.Show(this, I18N._("Error:", MainForm.ApplicationCultureInfo) + " " + ex.Message,
+					callback.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

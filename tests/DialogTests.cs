@@ -1,5 +1,6 @@
 using LCN.RPC;
 using monitor;
+using System;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -147,6 +148,11 @@ namespace tests
             WriteConfig();
             string file = Path.GetFullPath("firmware.bin");
             File.WriteAllBytes(file, new byte[1234]);
+            Action<Form> open = dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                Dialogs.Press(dialog, "Open");
+            };
             Ui(() =>
             {
                 foreach (string mode in new[] { "restart", "manual" })
@@ -156,13 +162,7 @@ namespace tests
                         ConnectFresh(form, 4230);
                         Assert.True(Get<Button>(form, "buttonUpdateFirmware").Visible);
                         Get<OpenFileDialog>(form, "openFileDialogUpdateFirmware").InitialDirectory = Path.GetDirectoryName(file);
-                        Dialogs dialogs = new Dialogs(
-                            open =>
-                            {
-                                open.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                                Dialogs.Press(open, "Open");
-                            },
-                            Dialogs.Ok, Dialogs.Ok);
+                        Dialogs dialogs = new Dialogs(open, Dialogs.Ok, Dialogs.Ok);
                         using (dialogs)
                             Click(form, "buttonUpdateFirmware_Click");
                         Assert.Contains("firmware.bin", dialogs.Seen[1]);
@@ -179,6 +179,24 @@ namespace tests
                         }
                         form.Close();
                     }
+
+                using (new Pchk(4230, "--protocol", "1.1", "--firmware", "manual"))
+                {
+                    MainForm form = Show();
+                    ConnectFresh(form, 4230);
+                    form.Close();
+
+                    form = Show();
+                    Connect(form, 4230, Dialogs.Ok, Dialogs.Cancel);
+                    Get<OpenFileDialog>(form, "openFileDialogUpdateFirmware").InitialDirectory = Path.GetDirectoryName(file);
+                    Dialogs dialogs = new Dialogs(open, Dialogs.Ok, Dialogs.Fill("&OK", "textBoxUser", User, "textBoxPassword", "wrong"), Dialogs.Ok);
+                    using (dialogs)
+                        Click(form, "buttonUpdateFirmware_Click");
+                    Assert.Contains("Update firmware failed: Access denied: wrong user name or password.", Log(form));
+                    Assert.Contains("Error: Update firmware failed", dialogs.Seen[3]);
+                    Assert.True(IsConnected(form));
+                    form.Close();
+                }
             });
         }
     }

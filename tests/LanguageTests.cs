@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static tests.Harness;
@@ -57,6 +58,36 @@ namespace tests
             Ui(() => { });
             Assert.StartsWith("Wollen Sie die vorhandene Firmware\n\"{0}\"",
                 I18N._("Do you really want to replace the existing firmware\n\"{0}\"\nwith file\n\"{1}\"?", CultureInfo.CreateSpecificCulture("de")));
+        }
+
+        [Fact]
+        public void WithoutALocaleFolderTheProgramStartsUntranslated()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "monitor-no-locale-" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(Path.Combine(dir, "Data"));
+            foreach (string file in Directory.GetFiles("Data"))
+                File.Copy(file, Path.Combine(dir, file), true);
+            WriteConfig("de");
+            string home = Directory.GetCurrentDirectory();
+            FieldInfo catalogues = typeof(I18N).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+            Ui(() =>
+            {
+                catalogues.SetValue(null, null);
+                Directory.SetCurrentDirectory(dir);
+                try
+                {
+                    MainForm form = Show();
+                    Assert.Equal("Connect to PCHK Service", Get<Button>(form, "buttonConnect").Text);
+                    using (ChangeIpConfigForm change = new ChangeIpConfigForm(new IpConfiguration()))
+                        Assert.Equal("Change IP configuration", change.Text);
+                    form.Close();
+                }
+                finally
+                {
+                    Directory.SetCurrentDirectory(home);
+                    catalogues.SetValue(null, null);
+                }
+            });
         }
 
         [Fact]
